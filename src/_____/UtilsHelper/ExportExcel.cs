@@ -190,15 +190,15 @@ namespace 销量与排名.UtilsHelper
                             datas[currow, 0] = search.babyID;
                             datas[currow, 1] = search.name;
                             String sort = "综合排序";
-                            if (search.sort.Equals("sortDefault"))
+                            if (search.sort.ToString().Equals("sortDefault"))
                             {
                                 sort = "综合排序";
                             }
-                            else if (search.sort.Equals("sortRenqi"))
+                            else if (search.sort.ToString().Equals("sortRenqi"))
                             {
                                 sort = "人气排序";
                             }
-                            else if (search.sort.Equals("sortSale"))
+                            else if (search.sort.ToString().Equals("sortSale"))
                             {
                                 sort = "销量排序";
                             }
