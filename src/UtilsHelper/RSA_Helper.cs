@@ -32,7 +32,7 @@ namespace UtilsHelper
         {
             using (RSACryptoServiceProvider rsa = GetKey())
             {
-                return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(text), false));
+                return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(text), true));
             }
         }
 
@@ -45,7 +45,7 @@ namespace UtilsHelper
             {
                 using (RSACryptoServiceProvider rsa = GetKey())
                 {
-                    return Encoding.UTF8.GetString(rsa.Decrypt(Convert.FromBase64String(text), false));
+                    return Encoding.UTF8.GetString(rsa.Decrypt(Convert.FromBase64String(text), true));
                 }
             }
             catch (Exception)

@@ -45,6 +45,7 @@ namespace dd盯梢
             notifyIcon1.Icon = login.Icon;
             cmbSort.SelectedIndex = 0;
             timer.Tick += timer_Tick;
+            Disposed += (sender, e) => timer.Tick -= timer_Tick;
         }
 
         /// <summary>
