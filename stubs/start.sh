@@ -13,7 +13,7 @@ trap '[ -n "$server" ] && kill $server 2>/dev/null; rm -rf "$work"' EXIT
 
 openssl req -x509 -newkey rsa:2048 -nodes -days 2 -subj "/CN=dd stand-in CA" -keyout "$work/ca.key" -out "$work/ca.crt" 2>/dev/null
 openssl req -newkey rsa:2048 -nodes -subj "/CN=stand-in" -keyout "$work/server.key" -out "$work/server.csr" 2>/dev/null
-printf 'subjectAltName=DNS:s.taobao.com,DNS:detail.tmall.com,DNS:dsr-rate.tmall.com\nextendedKeyUsage=serverAuth\n' > "$work/ext"
+printf 'subjectAltName=DNS:s.taobao.com,DNS:item.taobao.com,DNS:detail.tmall.com,DNS:dsr-rate.tmall.com\nextendedKeyUsage=serverAuth\n' > "$work/ext"
 openssl x509 -req -in "$work/server.csr" -CA "$work/ca.crt" -CAkey "$work/ca.key" -CAcreateserial -days 2 -extfile "$work/ext" -out "$work/server.crt" 2>/dev/null
 openssl pkcs12 -export -in "$work/server.crt" -inkey "$work/server.key" -out "$work/server.pfx" -passout pass:standin \
   -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1

@@ -97,7 +97,7 @@ namespace StandInServer
             var query = HttpUtility.ParseQueryString(uri.Query, Encoding.UTF8);
             Console.WriteLine(uri.Host + uri.AbsolutePath);
             if (uri.Host == Vendor.Host)
-                return vendor.Answer(uri.AbsolutePath, query);
+                return vendor.Answer(Uri.UnescapeDataString(uri.AbsolutePath), query);
             return market.Answer(uri.Host, uri.AbsolutePath, query);
         }
 

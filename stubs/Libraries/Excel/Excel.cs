@@ -40,7 +40,7 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Add(object Template = null)
         {
             var workbook = new Workbook();
-            Add(workbook);
+            base.Add(workbook);
             return workbook;
         }
     }
