@@ -238,7 +238,6 @@ namespace dd盯梢
             notifyIcon1.Visible = false;
             timer.Stop();
             login.Close();
-            Application.Exit();
         }
     }
 }

@@ -22,7 +22,10 @@ namespace dd盯梢.Tests
             TaobaoServices.VIPKeyCount = quota;
             return Ui.Run(() =>
             {
-                var main = new frmdddingshaoMain(new frmLogin(new string[0]), userInfo);
+                var login = new frmLogin(new string[0]);
+                login.Show();
+                login.Visible = false;
+                var main = new frmdddingshaoMain(login, userInfo);
                 Assert.Equal(DialogResult.Yes, new frmLoading(main, userInfo, true).ShowDialog());
                 main.Show();
                 return main;
@@ -101,7 +104,9 @@ namespace dd盯梢.Tests
         {
             string user = StorageTests.NewUser("refresh");
             StorageTests.SaveBaby(user, "520000000108", "连衣裙");
+            LoadBabyFile.setFile(user + ".txt", HttpHelper.ObjectToJson(new SettingHelper { AutoSerach = true }), user);
             var main = OpenMain(user);
+            Assert.True(Ui.Run(() => frmdddingshaoMain.timer.Enabled));
             Ui.Click(main, "btnRefresh");
             Ui.WaitFor(() => Ui.Field<Label>(main, "labProgress").Text.StartsWith("刷新完成"));
             Assert.Contains("100", Ui.Run(() => Ui.Field<Label>(main, "labProgress").Text));
@@ -109,11 +114,7 @@ namespace dd盯梢.Tests
             Assert.Equal(new[] { 3, 9 }, detail.searchKeys[0].babyOrders.Select(o => o.ranking));
             Assert.Equal(new[] { 5, 9 }, detail.searchMobileKeys[0].babyOrders.Select(o => o.ranking));
 
-            Ui.Run(() =>
-            {
-                frmdddingshaoMain.timer.Interval = 200;
-                frmdddingshaoMain.timer.Start();
-            });
+            Ui.Run(() => frmdddingshaoMain.timer.Interval = 200);
             Ui.WaitFor(() => LoadBabyFile.loadBabyDetail("520000000108", user).searchMobileKeys[0].babyOrders.Count >= 3);
             Ui.Run(frmdddingshaoMain.timer.Stop);
             Ui.WaitFor(() => !Ui.Field<TaobaoServices>(main, "services").isRuning);
@@ -160,6 +161,20 @@ namespace dd盯梢.Tests
             Ui.Click(main, "btnDeleteAll");
             Assert.Equal("确定删除全部关键词吗？", Ui.AnswerMessageBox(DialogResult.OK));
             Ui.WaitFor(() => grid.Rows.Count == 0);
+            Ui.Run(main.Dispose);
+        }
+
+        [Fact]
+        public void CloseHidesToTheNotificationAreaWhichRestoresTheWindowOrExits()
+        {
+            var main = OpenMain(StorageTests.NewUser("chrome"));
+            var icon = Ui.Field<NotifyIcon>(main, "notifyIcon1");
+            Ui.Run(() => main.brnClose_ImageButtonClick(null, null));
+            Assert.Equal(new[] { false, true }, Ui.Run(() => new[] { main.Visible, icon.Visible }));
+            Ui.Run(() => main.GetType().GetMethod("ShowMain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { icon, null }));
+            Assert.True(Ui.Run(() => main.Visible));
+            Ui.Run(() => Ui.Field<ToolStripMenuItem>(main, "menuExit").PerformClick());
+            Assert.True(Ui.Run(() => Ui.Field<frmLogin>(main, "login").IsDisposed && !icon.Visible));
             Ui.Run(main.Dispose);
         }
 
