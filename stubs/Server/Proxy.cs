@@ -64,8 +64,7 @@ namespace StandInServer
                 using (client)
                 {
                     Stream stream = client.GetStream();
-                    string[] request = ReadHead(stream);
-                    string[] line = request[0].Split(' ');
+                    string[] line = ReadHead(stream)[0].Split(' ');
                     Uri uri;
                     if (line[0] == "CONNECT")
                     {
