@@ -25,7 +25,7 @@ namespace BabyInfoHelper
         /// <summary>
         /// Orders records by startDateTime in ascending order, and equal times compare as 0.
         /// Passing anything other than a BabyDealLog makes the cast throw, and the exception is
-        /// rethrown with only the original's InnerException.
+        /// rethrown with the original as its InnerException.
         /// </summary>
         public int CompareTo(object obj)
         {
@@ -44,7 +44,7 @@ namespace BabyInfoHelper
             }
             catch (Exception ex)
             {
-                throw new Exception("比较异常", ex.InnerException);
+                throw new Exception("比较异常", ex);
             }
 
             return i;

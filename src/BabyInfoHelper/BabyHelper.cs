@@ -100,7 +100,7 @@ namespace BabyInfoHelper
         /// </summary>
         public static BabyInfoHelper.Domain.BabyDetail getBabyOrder(String searchkeystr, String babyID, SearchKey.Sort sort, String cookie)
         {
-            String url = "https://s.taobao.com/search?q=" + searchkeystr;
+            String url = "https://s.taobao.com/search?q=" + 销量与排名.BabyInfoHelper.Domain.TaoBaoHelper.UrlEncode(searchkeystr);
             if (sort.Equals(BabyInfoHelper.Domain.SearchKey.Sort.sortRenqi))
             {
                 url += "&sort=renqi-desc";
@@ -152,8 +152,7 @@ namespace BabyInfoHelper
                             babyDetail.RankString = rankstr;
                             // The screen bucket depends on page length. Items 1-8 count as the
                             // first screen, and later items count as the middle. On pages of more
-                            // than 16 items, rankinginPage cannot exceed the item count, so the
-                            // "页尾" branch is never reached.
+                            // than 16 items, the last 8 items count as the page end.
                             if (taobaolist.mods.itemlist.data.auctions.Count > 16)
                             {
                                 if (rankinginPage <= 8)
@@ -161,7 +160,7 @@ namespace BabyInfoHelper
                                     string rank = "第" + (i + 1) + "页，第一屏";
                                     babyDetail.RankInfo = rank;
                                 }
-                                else if (rankinginPage > 8 && rankinginPage <= taobaolist.mods.itemlist.data.auctions.Count)
+                                else if (rankinginPage > 8 && rankinginPage <= taobaolist.mods.itemlist.data.auctions.Count - 8)
                                 {
                                     string rank = "第" + (i + 1) + "页，页中";
                                     babyDetail.RankInfo = rank;
@@ -190,13 +189,12 @@ namespace BabyInfoHelper
                              string titleItem = auction.title.Replace("<span class=H>", "").Replace("</span>", "");
                              string price = auction.view_price;
                              babyDetail.price = auction.view_price;
-                             // view_sales is expected to look like "<number>人..." and the part
-                             // before the last '人' is parsed as the sales count. If there is no
-                             // '人', Substring gets -1 and throws, and getBabyOrder has no catch
-                             // for it.
-                             int rmbIndex = auction.view_sales.LastIndexOf('人');
-                             string quanity = auction.view_sales.Substring(0, rmbIndex);
-                             babyDetail.quanity = int.Parse(quanity);
+                             // view_sales looks like "<number>人付款" or "<number>万人付款": the first
+                             // number is the sales count, times 10000 when "万" follows it. A text
+                             // without a number counts as 0.
+                             Match sales = Regex.Match(auction.view_sales ?? "", @"(\d+(?:\.\d+)?)(万?)");
+                             double quanity = sales.Success ? double.Parse(sales.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) : 0;
+                             babyDetail.quanity = (int)Math.Round(sales.Groups[2].Value == "万" ? quanity * 10000 : quanity);
                              string comment_count = auction.view_sales;
                              string rate = auction.comment_count;
                              DateTime updateDate = DateTime.Now;
@@ -344,8 +342,12 @@ namespace BabyInfoHelper
 
 
 
-            // Unlike the price call above, this line and the rateConfig line below run without a
-            // null check. A config that did not parse throws here, and getBabyInfo catches it.
+            // A config that did not parse leaves the counters unread; the seller, title and image
+            // read above are kept.
+            if (tamllDetailsku == null)
+            {
+                return babyDetail;
+            }
             getICCP(cookie, url, detailSku, tamllDetailsku.apiBeans, babyDetail);
 
 

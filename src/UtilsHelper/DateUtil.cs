@@ -12,9 +12,9 @@ namespace UtilsHelper
         public static DateTime UnixToDateTime(long d)
         {
             DateTime dt = DateTime.MinValue;
-            // The epoch is converted to local time before the seconds are added, so the result is
-            // local time.
-            dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
+            // The seconds are added to the UTC epoch and the sum is converted to local time, so the
+            // offset in force at that time applies.
+            dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(d).ToLocalTime();
             return dt;
         }
 
@@ -27,9 +27,8 @@ namespace UtilsHelper
             long unixTicks = 0;
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             System.Text.RegularExpressions.MatchCollection mc = reg.Matches(input);
-            // Only the first match is used. If nothing matches, this throws
-            // ArgumentOutOfRangeException.
-            string tmpTicks = (mc[0].Value);
+            // Only the first match is used. If nothing matches, the result is 0.
+            string tmpTicks = (mc.Count > 0 ? mc[0].Value : "");
             long.TryParse(tmpTicks, out unixTicks);
             if (unixTicks > 0)
             {

@@ -266,7 +266,9 @@ namespace 销量与排名
             {
                 // If a segment is missing, OpenSubKey returns null and the next pass throws.
                 // Callers rely on their own catch blocks for this.
+                RegistryKey parent = root;
                 root = root.OpenSubKey(s.Substring(0, s.IndexOf("/")));
+                parent.Close();
                 s = s.Remove(0, s.IndexOf("/") + 1);
             }
             return root;
@@ -398,11 +400,11 @@ namespace 销量与排名
             RegistryKey reg = null;
             try
             {
-                // The result text is set for a missing file, but execution goes on and the Run
-                // entry is still written.
+                // A missing file writes no Run entry and returns the result text.
                 if (!System.IO.File.Exists(fileName))
                 {
                     result = "该文件不存在!";
+                    return result;
                 }
                 // The value name is the file name without its folder. For example, "C:\x\app.exe"
                 // gives "app.exe".
@@ -424,7 +426,7 @@ namespace 销量与排名
                 }
                 else
                 {
-                    reg.SetValue(name, false);
+                    reg.DeleteValue(name, false);
                 }
             }
             catch (Exception)
@@ -541,13 +543,13 @@ namespace 销量与排名
                         BabyDetail detail = LoadBabyFile.loadBabyDetail(babys[i], user.UserName);
                         try
                         {
-                            // Count is read before the null test, so a null searchKeys throws; the
-                            // catch skips that item.
-                            if (detail != null && detail.searchKeys.Count > 0 && detail.searchKeys != null)
+                            // The PC and the mobile keyword lists are each cleared when present.
+                            if (detail != null && detail.searchKeys != null)
                             {
                                 detail.searchKeys.Clear();
-                                // Mobile keywords are cleared only when the PC key list has
-                                // entries.
+                            }
+                            if (detail != null && detail.searchMobileKeys != null)
+                            {
                                 detail.searchMobileKeys.Clear();
                             }
 

@@ -24,10 +24,10 @@ namespace dd盯梢
             //将安装路径写入用户数据目录下
             try
             {
-                // Written only when the file is absent, so an existing file keeps the install path
-                // from an earlier run. Any I/O failure is ignored and startup goes on.
+                // Written when the file is absent or holds another folder, so it always names the
+                // current install. Any I/O failure is ignored and startup goes on.
                 var path = personalPath + "\\path";
-                if (!File.Exists(path))
+                if (!File.Exists(path) || File.ReadAllText(path) != Application.StartupPath)
                 {
                     var fileStream = new FileStream(path, FileMode.Create);
                     var streamWriter = new StreamWriter(fileStream);

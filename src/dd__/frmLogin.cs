@@ -222,6 +222,7 @@ namespace dd盯梢
                 }
                 else
                 {
+                    findPass.labHint.Text = "找回密码失败！";
                     findPass.labHint.Location = new Point(Utility.GetPoint(this.Width, findPass.labHint.Width), findPass.labHint.Location.Y);
                     findPass.labHint.Visible = true;
                     WriteLog.writeLog("找回密码失败,服务器返回的json串为空！", name);
@@ -399,6 +400,7 @@ namespace dd盯梢
                                 {
                                     Close();
                                     Dispose(true);
+                                    return;
                                 }
                                 //显示主窗口
                                 f.Show();
@@ -488,6 +490,9 @@ namespace dd盯梢
             }
             catch (Exception ex)
             {
+                this.loginCon.labHint.Text = "登录失败！";
+                this.loginCon.labHint.Location = new Point(Utility.GetPoint(this.Width, loginCon.labHint.Width), loginCon.labHint.Location.Y);
+                this.loginCon.labHint.Visible = true;
                 WriteLog.writeLog("登录异常！" + ex.ToString(), name);
             }
 

@@ -108,7 +108,7 @@ namespace StandInServer
                                 title = i.title.Replace(keyword, "<span class=H>" + keyword + "</span>"),
                                 nick = i.nick,
                                 view_price = i.price,
-                                view_sales = i.sales + "人付款",
+                                view_sales = (i.sales >= 10000 ? (i.sales / 10000.0).ToString("0.#") + "万" : i.sales.ToString()) + "人付款",
                                 comment_count = i.reviews.ToString()
                             })
                         }

@@ -90,6 +90,7 @@ namespace dd盯梢.Tests
             AddKey(main, "没有这个宝贝", 0);
             detail = LoadBabyFile.loadBabyDetail("520000000108", user);
             Assert.Equal(0, detail.searchKeys[1].babyOrders.Single().ranking);
+            Assert.Equal("195.00", detail.price);
             Assert.Equal("0", detail.searchMobileKeys[1].babyOrders.Single().rankString);
             Assert.Equal(2, Ui.Run(() => ((System.Collections.IList)Ui.Field<DataGridView>(main, "dataGridView1").DataSource).Count));
 
@@ -145,6 +146,17 @@ namespace dd盯梢.Tests
             Ui.AnswerSaveDialog(Path.Combine(folder, "history.xls"));
             Ui.WaitFor(() => File.Exists(Path.Combine(folder, "history.xls")));
             Assert.Equal("1001\t连衣裙\t销量排序\t3\t5\t", File.ReadAllLines(Path.Combine(folder, "history.xls"))[2]);
+
+            detail.searchKeys[0].babyOrders.Add(new BabyOrder { ranking = 4 });
+            LoadBabyFile.setFile("1001.txt", HttpHelper.ObjectToJson(detail), user);
+            Ui.Click(main, "btnExportBaby");
+            Ui.AnswerSaveDialog(Path.Combine(folder, "short.xls"));
+            Assert.StartsWith("导出Excel失败", Ui.AnswerMessageBox());
+            Assert.False(File.Exists(Path.Combine(folder, "short.xls")));
+
+            Ui.Click(main, "btnExportList");
+            Ui.AnswerSaveDialog("/proc/list.xls");
+            Assert.StartsWith("导出Excel失败", Ui.AnswerMessageBox());
             Ui.Run(main.Dispose);
         }
 
@@ -183,9 +195,28 @@ namespace dd盯梢.Tests
         {
             Assert.Equal("第1页，第一屏", BabyHelper.getBabyOrder("连衣裙", "520000000102", SearchKey.Sort.sortDefault, "").RankInfo);
             Assert.Equal("第1页，页中", BabyHelper.getBabyOrder("连衣裙", "520000000108", SearchKey.Sort.sortDefault, "").RankInfo);
+            Assert.Equal(15000, BabyHelper.getBabyOrder("手机壳", "540000000100", SearchKey.Sort.sortDefault, "").quanity);
             var missing = BabyHelper.getBabyOrder("连衣裙", "530000000101", SearchKey.Sort.sortDefault, "");
             Assert.Null(missing.KeyRanking);
             Assert.Null(BabyHelper.getTaobaoList("http://item.taobao.com/item.htm?id=530000000101", ""));
+        }
+
+        [Fact]
+        public void RecordTimesTakeTheOffsetOfTheirDayAndAMissingTimeIsZero()
+        {
+            string zone = System.Environment.GetEnvironmentVariable("TZ");
+            System.Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+            System.TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal(new System.DateTime(2018, 6, 26, 10, 0, 0), global::UtilsHelper.DateUtil.UnixToDateTime(1530000000));
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("TZ", zone);
+                System.TimeZoneInfo.ClearCachedData();
+            }
+            Assert.Equal(0, global::UtilsHelper.DateUtil.GetUnixTick("//tbskip.taobao.com/json/show_buyer_list.htm?item_type=b", "(?<=starts=)(.*?)(?=&item_id)"));
         }
 
         [Fact]

@@ -89,12 +89,13 @@ namespace 销量与排名.UtilsHelper
                 currWorkbook.SaveAs(excelpath, Excel.XlFileFormat.xlWorkbookNormal, missing,
                 missing, missing, missing, Excel.XlSaveAsAccessMode.xlExclusive,
                 missing, missing, missing, missing, missing);
-                // If SaveAs throws, Quit is skipped and the Excel process stays alive.
                 currWorkbook.Close(true, missing, missing);
                 excel.Quit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                excel.Quit();
+                MessageBox.Show("导出Excel失败：" + ex.Message);
             }
         }
 
@@ -205,8 +206,8 @@ namespace 销量与排名.UtilsHelper
                             datas[currow, 2] = sort;
                             datas[currow, 3] = orders[i].ranking.ToString();
                             // searchPhone must line up index by index with searchKeys and have at
-                            // least as many orders. Otherwise this throws, and the catch skips the
-                            // save.
+                            // least as many orders. Otherwise this throws, and the catch reports the
+                            // failure without saving.
                             datas[currow, 4] = searchPhone[j].babyOrders[i].ranking.ToString();
                             datas[currow, 5] = orders[i].rankDate;
 
@@ -233,6 +234,8 @@ namespace 销量与排名.UtilsHelper
                 catch (Exception exp)
                 {
                     Console.WriteLine(exp.ToString());
+                    MessageBox.Show("导出Excel失败：" + exp.Message);
+                    return false;
                 }
                 finally
                 {
@@ -240,7 +243,6 @@ namespace 销量与排名.UtilsHelper
                     excel = null;
                     GC.Collect(); //垃圾回收
                 }
-                // This returns true even when the export threw inside the try.
                 return true;
             }
             return false;

@@ -34,61 +34,66 @@ namespace 销量与排名.UtilsHelper
         {
             Excel.Application excel = (Excel.Application)System.Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new System.Guid("00024500-0000-0000-C000-000000000046")));
 
-            Excel.Workbook workbook = excel.Workbooks.Add(true);//新建一个workbooke
-            for (int i=0;i<searchKeys.Count;i++)
+            try
             {
-                SearchKey searchKey = searchKeys[i];
-                List<BabyOrder> babyOrders = searchKey.babyOrders;
-
-                if (babyOrders != null)
+                Excel.Workbook workbook = excel.Workbooks.Add(true);//新建一个workbooke
+                for (int i=0;i<searchKeys.Count;i++)
                 {
-                    // Worksheet i + 1 must already exist in the new workbook. With more search
-                    // keys than default sheets, this index is out of range.
-                    Excel.Worksheet worksheet = (Excel.Worksheet)workbook.Worksheets[i + 1];
-                    Excel.Range range = worksheet.get_Range(excel.Cells[1, 1], excel.Cells[1, 5]);
-                    range.MergeCells = true;
-                    // The title is written to the active cell, not to the merged range, so it
-                    // lands at A1 only while A1 is the active cell.
-                    excel.ActiveCell.FormulaR1C1 = ReportName;
-                    excel.ActiveCell.Font.Size = 20;
-                    excel.ActiveCell.Font.Bold = true;
-                    excel.ActiveCell.HorizontalAlignment = Excel.Constants.xlCenter;
-                    int count = 0, row = 2;
-                    for (int c = 0; c < 4; c++)
+                    SearchKey searchKey = searchKeys[i];
+                    List<BabyOrder> babyOrders = searchKey.babyOrders;
+
+                    if (babyOrders != null)
                     {
-                        count++;
-                        worksheet.Cells[row, count] = "标题";
-                    }
-                    foreach (BabyOrder workOrder in babyOrders)
-                    {
-                        row++;
-                        worksheet.Cells[row, 1] = searchKey.babyID;
-                        // ColumnWidth on Cells applies to every column of the sheet, so each
-                        // assignment replaces the one before it.
-                        worksheet.Cells.ColumnWidth = searchKey.babyID.Length;
+                        // Key i goes on worksheet i + 1. A new workbook may hold fewer sheets than
+                        // there are search keys, so a missing sheet is added after the last one.
+                        Excel.Worksheet worksheet = (Excel.Worksheet)(i < workbook.Worksheets.Count ? workbook.Worksheets[i + 1] : workbook.Worksheets.Add(System.Reflection.Missing.Value, workbook.Worksheets[workbook.Worksheets.Count], System.Reflection.Missing.Value, System.Reflection.Missing.Value));
+                        Excel.Range range = worksheet.get_Range(worksheet.Cells[1, 1], worksheet.Cells[1, 5]);
+                        range.MergeCells = true;
+                        // The title is written to the merged range of this sheet.
+                        range.FormulaR1C1 = ReportName;
+                        range.Font.Size = 20;
+                        range.Font.Bold = true;
+                        range.HorizontalAlignment = Excel.Constants.xlCenter;
+                        int count = 0, row = 2;
+                        for (int c = 0; c < 4; c++)
+                        {
+                            count++;
+                            worksheet.Cells[row, count] = "标题";
+                        }
+                        foreach (BabyOrder workOrder in babyOrders)
+                        {
+                            row++;
+                            worksheet.Cells[row, 1] = searchKey.babyID;
+                            // ColumnWidth on Cells applies to every column of the sheet, so each
+                            // assignment replaces the one before it.
+                            worksheet.Cells.ColumnWidth = searchKey.babyID.Length;
 
-                        worksheet.Cells[row, 2] = searchKey.name;
-                        worksheet.Cells.ColumnWidth = searchKey.name.Length;
+                            worksheet.Cells[row, 2] = searchKey.name;
+                            worksheet.Cells.ColumnWidth = searchKey.name.Length;
 
-                        worksheet.Cells[row, 3] = searchKey.sort;
-                        worksheet.Cells.ColumnWidth = searchKey.sort.ToString().Length;
+                            worksheet.Cells[row, 3] = searchKey.sort;
+                            worksheet.Cells.ColumnWidth = searchKey.sort.ToString().Length;
 
-                        worksheet.Cells[row, 4] = workOrder.ranking;
-                        worksheet.Cells.ColumnWidth = workOrder.ranking.ToString().Length;
+                            worksheet.Cells[row, 4] = workOrder.ranking;
+                            worksheet.Cells.ColumnWidth = workOrder.ranking.ToString().Length;
 
-                        worksheet.Cells[row, 5] = workOrder.rankDate;
-                        worksheet.Cells.ColumnWidth = workOrder.rankDate.Length;
+                            worksheet.Cells[row, 5] = workOrder.rankDate;
+                            worksheet.Cells.ColumnWidth = workOrder.rankDate.Length;
+                        }
                     }
                 }
+                // Marking the workbook saved lets Quit close Excel without a prompt about unsaved
+                // changes.
+                workbook.Saved = true;
+                // SaveCopyAs writes to the static filePath, which the most recent constructor call
+                // sets for every caller.
+                workbook.SaveCopyAs(filePath);
             }
-            // Marking the workbook saved lets Quit close Excel without a prompt about unsaved
-            // changes.
-            workbook.Saved = true;
-            // SaveCopyAs writes to the static filePath, which the most recent constructor call
-            // sets for every caller.
-            workbook.SaveCopyAs(filePath);
-            excel.Quit();
-            GC.Collect();//GC提醒SYSTEM擦屁股
+            finally
+            {
+                excel.Quit();
+                GC.Collect();//GC提醒SYSTEM擦屁股
+            }
             return true;
         }
 
@@ -106,34 +111,40 @@ namespace 销量与排名.UtilsHelper
             // tab-separated file with the Chinese text intact.
             StreamWriter sw = new StreamWriter(fs, Encoding.Unicode);
 
-            string strln = "";
-            strln = ReportName;  //表名
-            sw.WriteLine(strln);
-            strln = "";
-            // Only the first table of the DataSet is exported.
-            for (int j = 0; j < ds.Tables[0].Columns.Count; j++)
-            {//列名
-                strln = strln + ds.Tables[0].Columns[j].ColumnName.ToString() + "          " + Convert.ToChar(9);
-            }
-            sw.WriteLine(strln);
-            strln = "";
-
-            for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
+            try
             {
-                //添加行序号
-                strln = strln + (i + 1) + Convert.ToChar(9);
-
-                for (int j = 1; j < ds.Tables[0].Columns.Count; j++)
-                {//行数据  Convert.ToChar(9) 是制表符
-                    strln = strln + ds.Tables[0].Rows[i][j].ToString() + Convert.ToChar(9);
+                string strln = "";
+                strln = ReportName;  //表名
+                sw.WriteLine(strln);
+                strln = "";
+                // Only the first table of the DataSet is exported.
+                for (int j = 0; j < ds.Tables[0].Columns.Count; j++)
+                {//列名
+                    strln = strln + ds.Tables[0].Columns[j].ColumnName.ToString() + "          " + Convert.ToChar(9);
                 }
                 sw.WriteLine(strln);
                 strln = "";
+
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
+                {
+                    //添加行序号
+                    strln = strln + (i + 1) + Convert.ToChar(9);
+
+                    for (int j = 1; j < ds.Tables[0].Columns.Count; j++)
+                    {//行数据  Convert.ToChar(9) 是制表符
+                        strln = strln + ds.Tables[0].Rows[i][j].ToString() + Convert.ToChar(9);
+                    }
+                    sw.WriteLine(strln);
+                    strln = "";
+                }
             }
-            // The writer and stream are closed only if nothing throws earlier, so an exception
-            // leaves the file open.
-            sw.Close();
-            fs.Close();
+            finally
+            {
+                // The writer and stream are closed even when writing throws, so the file is
+                // not left open.
+                sw.Close();
+                fs.Close();
+            }
             return true;
         }
 
@@ -293,8 +304,14 @@ namespace 销量与排名.UtilsHelper
                         break;
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show("导出Excel失败：" + ex.Message);
+            }
+            finally
+            {
+                excelApp.Quit();
+                GC.Collect();
             }
         }
     }

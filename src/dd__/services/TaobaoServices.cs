@@ -185,7 +185,7 @@ namespace dd盯梢.services
                 SearchKey searchKey = (SearchKey)searchKeyObject;
                 BabyDetail bageList = null;
                 int quanity = 0;
-                string price ="0";
+                string price ="";
                 bageList = BabyHelper.getBabyOrder(searchKey.name, searchKey.babyID,searchKey.sort,cookie);
                 if (bageList.quanity != 0)
                 {
@@ -398,8 +398,9 @@ namespace dd盯梢.services
                                 }
                             }
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            LogHelper.WriteError("刷新宝贝关键词排名异常！", e.ToString());
                         }
                     }
                 }

@@ -78,6 +78,8 @@ namespace Microsoft.Office.Interop.Excel
             sheets.Add(Active = new Worksheet());
         }
 
+        public int Count => sheets.Count;
+
         /// <summary>Sheets are numbered from 1.</summary>
         public object this[object index] => sheets[Convert.ToInt32(index) - 1];
 
