@@ -22,7 +22,7 @@ namespace 销量与排名.UtilsHelper
         }
 
         //路径名称
-        private static string filePath = "";
+        private string filePath = "";
 
         /// <summary>
         /// ES:将关键词排名数据通过Excel实例方式导出 Excel
@@ -30,7 +30,7 @@ namespace 销量与排名.UtilsHelper
         /// <param name="searchKeys"></param>
         /// <param name="ReportName"></param>
         /// <returns></returns>
-        public static bool ExportToExcel(List<SearchKey> searchKeys, string ReportName)
+        public bool ExportToExcel(List<SearchKey> searchKeys, string ReportName)
         {
             Excel.Application excel = (Excel.Application)System.Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new System.Guid("00024500-0000-0000-C000-000000000046")));
 
@@ -64,29 +64,27 @@ namespace 销量与排名.UtilsHelper
                         {
                             row++;
                             worksheet.Cells[row, 1] = searchKey.babyID;
-                            // ColumnWidth on Cells applies to every column of the sheet, so each
-                            // assignment replaces the one before it.
-                            worksheet.Cells.ColumnWidth = searchKey.babyID.Length;
+                            // Each width goes to the column of the value just written.
+                            worksheet.Cells[row, 1].EntireColumn.ColumnWidth = searchKey.babyID.Length;
 
                             worksheet.Cells[row, 2] = searchKey.name;
-                            worksheet.Cells.ColumnWidth = searchKey.name.Length;
+                            worksheet.Cells[row, 2].EntireColumn.ColumnWidth = searchKey.name.Length;
 
                             worksheet.Cells[row, 3] = searchKey.sort;
-                            worksheet.Cells.ColumnWidth = searchKey.sort.ToString().Length;
+                            worksheet.Cells[row, 3].EntireColumn.ColumnWidth = searchKey.sort.ToString().Length;
 
                             worksheet.Cells[row, 4] = workOrder.ranking;
-                            worksheet.Cells.ColumnWidth = workOrder.ranking.ToString().Length;
+                            worksheet.Cells[row, 4].EntireColumn.ColumnWidth = workOrder.ranking.ToString().Length;
 
                             worksheet.Cells[row, 5] = workOrder.rankDate;
-                            worksheet.Cells.ColumnWidth = workOrder.rankDate.Length;
+                            worksheet.Cells[row, 5].EntireColumn.ColumnWidth = workOrder.rankDate.Length;
                         }
                     }
                 }
                 // Marking the workbook saved lets Quit close Excel without a prompt about unsaved
                 // changes.
                 workbook.Saved = true;
-                // SaveCopyAs writes to the static filePath, which the most recent constructor call
-                // sets for every caller.
+                // SaveCopyAs writes to the path this instance was created with.
                 workbook.SaveCopyAs(filePath);
             }
             finally
@@ -194,9 +192,8 @@ namespace 销量与排名.UtilsHelper
                         if (p > 1)
                         {
                             object ppp = missing;
-                            // Added sheets go in with every position argument left as Missing, so
-                            // Excel picks where each new sheet is placed.
-                            worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets.Add(ppp, ppp, ppp, ppp);
+                            // Each added sheet goes after the last one, so the pages keep their order.
+                            worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets.Add(ppp, workbook.Worksheets[workbook.Worksheets.Count], ppp, ppp);
                         }
                         else
                         {
