@@ -42,7 +42,7 @@ namespace BabyInfoHelper
                     // append branch below.
                     if (!String.IsNullOrEmpty(xiaoHaoInfo.username) && xiaoHaoInfo.username.Equals(xiaoHaoSplit[0]))
                     {
-                        ini.Writue("XiaoHaoList", "ItemXiaoHao" + i, xiaoHaoInfo.username + "|" + Application.StartupPath + "\\" + xiaoHaoInfo.username + ".png");
+                        ini.WriteValue("XiaoHaoList", "ItemXiaoHao" + i, xiaoHaoInfo.username + "|" + Application.StartupPath + "\\" + xiaoHaoInfo.username + ".png");
                         flag = true;
                     }
 
@@ -58,8 +58,8 @@ namespace BabyInfoHelper
             if (!flag)
             {
                 int xiaohaoCountInt = int.Parse(xiaoHaoCount);
-                ini.Writue("XiaoHaoList", "ItemXiaoHao" + xiaohaoCountInt, xiaoHaoInfo.username + "|" + Application.StartupPath + "\\" + xiaoHaoInfo.username + ".png");
-                ini.Writue("XiaoHaoList", "XiaoHaoCount", (xiaohaoCountInt + 1) + "");
+                ini.WriteValue("XiaoHaoList", "ItemXiaoHao" + xiaohaoCountInt, xiaoHaoInfo.username + "|" + Application.StartupPath + "\\" + xiaoHaoInfo.username + ".png");
+                ini.WriteValue("XiaoHaoList", "XiaoHaoCount", (xiaohaoCountInt + 1) + "");
             }
         }
 
@@ -73,14 +73,14 @@ namespace BabyInfoHelper
             String url = "http://s.m.taobao.com/search?event_submit_do_new_search_auction=1&_input_charset=utf-8&topSearch=1&atype=b&searchfrom=1&action=home%3Aredirect_app_action&from=1&q=" + 销量与排名.BabyInfoHelper.Domain.TaoBaoHelper.UrlEncode(searchkeystr) + "&sst=1&n=20&buying=buyitnow&m=api4h5&abtest=8&wlsort=8&page=" + pageIndex + "";
             String htmlStr = "";
             String url2 = "";
-            if (Convert.ToInt32(sort) == 0)
+            if (sort == SearchKey.Sort.sortDefault)
             {
 
                 url2 = "http://s.m.taobao.com/search?event_submit_do_new_search_auction=1&_input_charset=utf-8&topSearch=1&atype=b&searchfrom=1&action=home%3Aredirect_app_action&from=1&q=" + 销量与排名.BabyInfoHelper.Domain.TaoBaoHelper.UrlEncode(searchkeystr) + "&sst=1&n=20&buying=buyitnow&m=api4h5&abtest=9&wlsort=9&page=" + pageIndex + "";
 
 
             }
-            else if (Convert.ToInt32(sort) == 2)
+            else if (sort == SearchKey.Sort.sortSale)
             {
 
                 url2 = "http://s.m.taobao.com/search?event_submit_do_new_search_auction=1&_input_charset=utf-8&topSearch=1&atype=b&searchfrom=1&action=home%3Aredirect_app_action&from=1&q=" + 销量与排名.BabyInfoHelper.Domain.TaoBaoHelper.UrlEncode(searchkeystr) + "&sst=1&n=20&buying=buyitnow&m=api4h5&abtest=9&wlsort=9&style=list&closeModues=nav%2Cselecthot%2Conesearch&sort=_sale&page=" + pageIndex + "";

@@ -24,7 +24,7 @@ namespace UtilsHelper
             return index < 0 ? "" : lines[index].Substring(lines[index].IndexOf('=') + 1);
         }
 
-        public void Writue(string section, string key, string value)
+        public void WriteValue(string section, string key, string value)
         {
             List<string> lines = ReadLines();
             int index = FindKey(lines, section, key);

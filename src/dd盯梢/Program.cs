@@ -18,7 +18,7 @@ namespace dd盯梢
         /// 应用程序的主入口点。
         /// </summary>
         [STAThread]
-        static void Main(string[] age)
+        static void Main(string[] args)
         {
             personalPath = Utility.getPersonalPath();
             //将安装路径写入用户数据目录下
@@ -55,7 +55,7 @@ namespace dd盯梢
             {
                 if (ret) //第一次运行
                 {
-                    Run(age);
+                    Run(args);
                 }
                 else
                 {
@@ -64,7 +64,7 @@ namespace dd盯梢
             }
         }
 
-        private static void Run(string[] age)
+        private static void Run(string[] args)
         {
             try
             {
@@ -86,7 +86,7 @@ namespace dd盯梢
             if (loadFormName == "formUpdating")
                 Application.Run(frm);
             else
-                Application.Run(new frmLogin(age));
+                Application.Run(new frmLogin(args));
         }
 
         static void getLastRelease(object args)

@@ -48,10 +48,10 @@ namespace dd盯梢
         /// </summary>
         public FindPassControl findPass;
 
-        public frmLogin(String[] age)
+        public frmLogin(String[] args)
         {
             InitializeComponent();
-            param = age;
+            param = args;
         }
 
         private void frmLogin_Load(object sender, EventArgs e)

@@ -42,7 +42,7 @@ namespace 销量与排名.UtilsHelper
             {
                 excelpath = saveFileDialog1.FileName;
                 Dictionary<string, List<dd盯梢.RankInfo>> param = new Dictionary<string, List<dd盯梢.RankInfo>>();
-                param.Add(excelpath, (List<dd盯梢.RankInfo>)rankList);
+                param.Add(excelpath, rankList);
 
                 // Export runs on a background thread so the dialog's thread is not blocked. The
                 // thread ends when the app exits, which may cut off the save.

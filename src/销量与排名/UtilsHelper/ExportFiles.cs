@@ -186,14 +186,13 @@ namespace 销量与排名.UtilsHelper
                     currpage = (int)(rowNum / SheetRows);
                     long temp = currpage * SheetRows;
                     if ((temp) < rowNum)
-                        currpage++; ;
+                        currpage++;
                     for (int p = 1; p <= currpage; p++)
                     {
                         if (p > 1)
                         {
-                            object ppp = missing;
                             // Each added sheet goes after the last one, so the pages keep their order.
-                            worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets.Add(ppp, workbook.Worksheets[workbook.Worksheets.Count], ppp, ppp);
+                            worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets.Add(missing, workbook.Worksheets[workbook.Worksheets.Count], missing, missing);
                         }
                         else
                         {
@@ -216,7 +215,7 @@ namespace 销量与排名.UtilsHelper
                         r = (p - 1) * SheetRows;
                         // The row offset goes through int because DataTable row indexing takes an
                         // int.
-                        int r1 = int.Parse(r.ToString());
+                        int r1 = (int)r;
                         s = 0;
                         // Rows for page p run from (p - 1) * SheetRows up to SheetRows * p, capped
                         // at rowNum, so the last sheet takes only the remainder.
